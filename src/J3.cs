@@ -80,8 +80,8 @@ public class J3 : MonoBehaviour {
 				} else if (move.joystickAxis.y > 0){
 					up = true;
 				}	
-			} else if (move.joystickAxis.x > 0){
-	            // Joystick has moved to the right
+			} else {
+	            // Joystick has moved to the right, or straight up or down
 				if(Mathf.Abs (move.joystickAxis.x) > Mathf.Abs (move.joystickAxis.y)) {
 					right = true;
 				} else if (move.joystickAxis.y < 0){
