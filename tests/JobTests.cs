@@ -161,6 +161,20 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void MissileDamageGoesToTheLockedTarget() {
+		Start(1);
+		Run(2);
+		Walk("Vertical", 1, 50);
+		Press("f");
+		var shield = Find("eyeBot");
+		shield.transform.position = new Vector3(0, 1.5f, 7.5f);
+		shield.GetComponent<Collider>().size = new Vector3(4, 2, 1);
+		Press("mouse 1");
+		Run(30);
+		Assert.Equal((0, 2, 0), (Count("SentryGun"), Count("eyeBot"), Count("missle(Clone)")));
+	}
+
+	[Fact]
 	public void TargetsJoinLeaveAndCycleWithALockOnCursor() {
 		Start(1);
 		Run(2);
