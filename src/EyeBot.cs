@@ -97,6 +97,8 @@ public class EyeBot : MonoBehaviour {
 	
 	void DeleteFromJ3EnemyList(){
 		J3.GetEnemyList().Remove (this.gameObject);
+		// keeps J3's current target within the shorter list
+		J3.SetCurrentTarget (J3.GetCurrentTarget ());
 		DestroyCursor ();
 		inTargetList = false;
 	}

@@ -287,8 +287,8 @@ public class J3 : MonoBehaviour {
 		currentTarget = newTarget;	
 		if(currentTarget < 0){
 			currentTarget = 0;	
-		}else if (currentTarget > enemys.Count){
-			currentTarget = enemys.Count;	
+		}else if (currentTarget > enemys.Count-1){
+			currentTarget = Mathf.Max (enemys.Count-1, 0);	
 		}	
 	}
 	

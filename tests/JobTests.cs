@@ -192,6 +192,14 @@ public class JobTests {
 		Input.SetAxis("Mouse X", -1);
 		Run(45);
 		Assert.Equal(new[] { "eyeBot", "eyeBot" }, Listed);
+		// The last listed is the target when the first, still in view, goes beyond 15 units.
+		Input.SetAxis("Mouse X", 0);
+		Press("f");
+		GameObject first = Find("eyeBot"), eye = Find("Main Camera");
+		first.transform.position = eye.transform.position + (first.transform.position - eye.transform.position) * 3;
+		Run(1);
+		Press("mouse 1");
+		Assert.Equal((0, 48), (J3.GetCurrentTarget(), Player.GetMissleAmmo()));
 	}
 
 	[Fact]
