@@ -69,11 +69,10 @@ public class Missle : MonoBehaviour {
 		if(other.tag != "J3" && other.tag != "bullet"){
 			Instantiate (explosion,transform.position,transform.rotation);
 			Destroy (this.gameObject);
-			// Damage goes to the locked target rather than to the collider that was hit.
 			if(other.tag == "eyeBot"){
-				theTarget.GetComponent<EyeBot>().MissleDamage();	
+				other.GetComponent<EyeBot>().MissleDamage();	
 			}	else if (other.tag == "sentryGun"){
-				theTarget.GetComponent<SentryGun>().MissleDamage();	
+				other.GetComponent<SentryGun>().MissleDamage();	
 			}	
 		}
 	}	

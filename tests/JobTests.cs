@@ -161,7 +161,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void MissileDamageGoesToTheLockedTarget() {
+	public void MissileDamageGoesToTheBotItStrikes() {
 		Start(1);
 		Run(2);
 		Walk("Vertical", 1, 50);
@@ -171,7 +171,7 @@ public class JobTests {
 		shield.GetComponent<Collider>().size = new Vector3(4, 2, 1);
 		Press("mouse 1");
 		Run(30);
-		Assert.Equal((0, 2, 0), (Count("SentryGun"), Count("eyeBot"), Count("missle(Clone)")));
+		Assert.Equal((1, 1, 0), (Count("SentryGun"), Count("eyeBot"), Count("missle(Clone)")));
 	}
 
 	[Fact]
