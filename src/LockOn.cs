@@ -33,7 +33,7 @@ public class LockOn : MonoBehaviour {
 					state = "attatch";	
 				}				
 			}	
-		} if(state == "attatch"){
+		} if(state == "attatch" && theTarget != null){
 				transform.LookAt (GameObject.Find ("Main Camera").transform.position, transform.up);				
 				// While attached it follows the target's position each frame and faces the camera.
 				transform.position = theTarget.transform.position;
