@@ -316,7 +316,9 @@ public class J3 : MonoBehaviour {
 	
 	void Stomp(){
 		if(up||down||left||right){
-			audio.Play ();	
+			if(!audio.isPlaying){
+				audio.Play ();	
+			}
 		} else if(!up||!down||!left||!right){
 			audio.Stop ();	
 		}else if(airborne==true){
