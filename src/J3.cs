@@ -165,7 +165,7 @@ public class J3 : MonoBehaviour {
 	/// direction uses bSpeed (0.8).
 	/// </summary>
 	void Movement(){
-		if(state != "die" || Cam.gameState != "victory"){
+		if(state != "die" && Cam.gameState != "victory"){
 			if(airborne == false && Input.GetKey ("space")){
 				airborne = true;
 				// The jump is a single upward force; airborne stays true until a collision with an
