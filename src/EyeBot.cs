@@ -217,8 +217,8 @@ public class EyeBot : MonoBehaviour {
 			if(GameObject.Find ("J3") != null){
 				if(Physics.Linecast (transform.position, theTarget.transform.position, out hit)){
 					if(hit.collider.gameObject.name == "J3"){
-						Vector3 enemyRot = theTarget.transform.position;
-						if(enemyRot.y < transform.position.y){
+						Vector3 enemyPos = theTarget.transform.position;
+						if(enemyPos.y < transform.position.y){
 							float dist = Vector3.Distance(this.gameObject.transform.position, GameObject.Find ("J3").transform.position);
 							if (dist < 20){
 								Quaternion rotation = Quaternion.LookRotation(theTarget.position - transform.position);
