@@ -32,7 +32,7 @@ public class Missle : MonoBehaviour {
 	Quaternion GetRandomStartRotation(){
 		// The int overload of Random.Range excludes the upper bound, so i is 0..4, matching the
 		// array length.
-		int i = Random.Range(0, 5);
+		int i = Random.Range(0, RandomRotations.Length);
 		return RandomRotations[i];
 	}
 	
